@@ -12,6 +12,7 @@ public static class Scenes
         new Dictionary<string, (GameObject, Action)>();
 
     static Transform canvas;
+    static UIManager ui;
 
     /// <summary>A skin's price in coins: placeholders, stated in the README.</summary>
     public static int Price(int skin) => 50 * skin;
@@ -35,9 +36,68 @@ public static class Scenes
         menu.soundOffBtn = Button("SoundOff", menu.soundBtn, menu.onSoundOffBtnClick).transform;
     }
 
-    public static void Norm() => Begin();
-    public static void Timed() => Begin();
+    public static void Norm() => Spinner<SpinnerController>();
+
+    public static void Timed()
+    {
+        var timed = Spinner<TimeModeController>();
+        ui.endBtn = Button("End", canvas, timed.onEndBtnClick, false).transform;
+    }
+
     public static void Toss() => Begin();
+
+    /// <summary>The classic or timed scene: the spinner with its controller, and the swipe hint.</summary>
+    static T Spinner<T>() where T : MonoBehaviour
+    {
+        var spinner = Object("Spinner");
+        spinner.AddComponent<SpriteRenderer>();
+        spinner.AddComponent<Rigidbody>();
+        var controller = spinner.AddComponent<T>();
+        Game(spinner.transform);
+        var hint = UI("FingerMove", canvas);
+        hint.AddComponent<Image>();
+        var move = hint.AddComponent<FingerMove>();
+        move.swipeImg = UI("swipeImg", hint.transform).transform;
+        move.roadImg = UI("roadImg", canvas).transform;
+        return controller;
+    }
+
+    /// <summary>What the three game scenes share; toy is the spinner that the skins dress.</summary>
+    static void Game(Transform toy)
+    {
+        Begin();
+        Object("Main Camera").AddComponent<Camera>();
+        var background = Object("Background");
+        background.AddComponent<SpriteRenderer>();
+        background.AddComponent<BGController>();
+        Audio();
+        var game = Object("GameManager").AddComponent<GameManager>();
+        game.spinner = toy;
+        for (int i = 0; i < 18; i++)
+            game.spinsprite.Add(new Sprite("spinner" + i));
+
+        ui = Object("UIManager").AddComponent<UIManager>();
+        ui.goldNum = Label("goldNum", canvas, "0");
+        ui.scoreTex = Label("scoreTex", canvas, "0");
+        ui.suduNum = Label("suduNum", canvas, "0");
+        ui.swipeNum = Label("swipeNum", canvas);
+        ui.swipeTex = Label("swipeTex", canvas, "SWIPES").transform;
+        ui.doneTex = Label("doneTex", canvas, "DONE", false).transform;
+        ui.storeBtn = Button("Store", canvas, ui.onStoreBtnClick).transform;
+        ui.backBtn = Button("Back", canvas, ui.onBackBtnClick).transform;
+
+        var over = UI("OverPanel", canvas, false);
+        over.transform.localScale = Vector3.zero;
+        var panel = over.AddComponent<OverPanelController>();
+        panel.spinNum = Label("spinNum", over.transform);
+        panel.bestNum = Label("bestNum", over.transform);
+        panel.newBestImg = UI("newBestImg", over.transform, false).transform;
+        panel.addMoneyEffect = UI("addMoneyEffect", over.transform).transform;
+        panel.effectTex = Label("effectTex", panel.addMoneyEffect);
+        Button("Retry", over.transform, panel.onRetryBtnClick);
+        Button("Skin", over.transform, panel.onSkinBtnClick);
+        ui.overPanel = over.transform;
+    }
 
     /// <summary>Forgets the last scene's buttons and makes the canvas.</summary>
     static void Begin()
