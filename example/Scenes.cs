@@ -44,7 +44,26 @@ public static class Scenes
         ui.endBtn = Button("End", canvas, timed.onEndBtnClick, false).transform;
     }
 
-    public static void Toss() => Begin();
+    /// <summary>The toss scene: the toy low in the middle of the screen, and the finger hint over it.</summary>
+    public static void Toss()
+    {
+        var toy = Object("Toy");
+        toy.transform.position = new Vector3(0, -3, 0);
+        toy.AddComponent<SpriteRenderer>();
+        var body = toy.AddComponent<Rigidbody2D>();
+        // With a mass of 3 the tosses of 13 and 20 rise 1 and 2.3 units and drift at most 1.7 units a second.
+        body.mass = 3;
+        toy.AddComponent<CircleCollider2D>().sharedMaterial = new PhysicsMaterial2D();
+        toy.AddComponent<TossModeController>().Rig = body;
+        Game(toy.transform);
+        // No swipes are counted here.
+        ui.hideSwipeMessage();
+        var hint = UI("FingerFollow", canvas);
+        hint.AddComponent<Image>();
+        var follow = hint.AddComponent<FingerFollow>();
+        follow.target = toy.transform;
+        follow.finger = new[] { new Sprite("finger0"), new Sprite("finger1") };
+    }
 
     /// <summary>The classic or timed scene: the spinner with its controller, and the swipe hint.</summary>
     static T Spinner<T>() where T : MonoBehaviour
