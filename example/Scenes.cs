@@ -116,6 +116,40 @@ public static class Scenes
         Button("Retry", over.transform, panel.onRetryBtnClick);
         Button("Skin", over.transform, panel.onSkinBtnClick);
         ui.overPanel = over.transform;
+        ui.storePanel = Store();
+    }
+
+    /// <summary>The store panel: 18 skins, the confirm and get-coins dialogs, and their buttons.</summary>
+    static Transform Store()
+    {
+        var panel = UI("StorePanel", canvas, false).transform;
+        var store = panel.gameObject.AddComponent<StoreManager>();
+        var content = UI("Content", UI("Viewport", UI("ScrollView", panel).transform).transform).transform;
+        for (int i = 0; i < 18; i++)
+        {
+            var item = UI("Item" + i, content);
+            Click(item, item.AddComponent<ItemManager>().onItemClick);
+            UI("icon", item.transform);
+            Label("goldNum", UI("white", item.transform).transform, Price(i).ToString());
+            UI("get", item.transform);
+            UI("select", item.transform);
+        }
+        store.goldNum = Label("storeGoldNum", panel);
+        Button("Add", panel, store.onAddBtnClick);
+        Button("StoreBack", panel, store.onBackBtnClick);
+        store.sureImg = Dialog("sureImg", "SureImg", panel, ("Buy", store.onBuyBtnClick), ("No", store.onNoBtnClick));
+        store.getGoldImg = Dialog("getGoldImg", "GetGoldImg", panel, ("GetGold", store.onGetGoldBtnClick), ("X", store.onXBtnClick));
+        return panel;
+    }
+
+    /// <summary>A hidden holder with the dialog inside at scale 0, which StoreManager grows in.</summary>
+    static Transform Dialog(string holder, string name, Transform parent, params (string name, Action onClick)[] buttons)
+    {
+        var dialog = UI(name, UI(holder, parent, false).transform).transform;
+        dialog.localScale = Vector3.zero;
+        foreach (var button in buttons)
+            Button(button.name, dialog, button.onClick);
+        return dialog.parent;
     }
 
     /// <summary>Forgets the last scene's buttons and makes the canvas.</summary>
