@@ -14,9 +14,6 @@ public static class Scenes
     static Transform canvas;
     static UIManager ui;
 
-    /// <summary>A skin's price in coins: placeholders, stated in the README.</summary>
-    public static int Price(int skin) => 50 * skin;
-
     public static void Load()
     {
         Begin();
@@ -130,7 +127,8 @@ public static class Scenes
             var item = UI("Item" + i, content);
             Click(item, item.AddComponent<ItemManager>().onItemClick);
             UI("icon", item.transform);
-            Label("goldNum", UI("white", item.transform).transform, Price(i).ToString());
+            // Placeholder prices, stated in the README.
+            Label("goldNum", UI("white", item.transform).transform, (50 * i).ToString());
             UI("get", item.transform);
             UI("select", item.transform);
         }
@@ -163,10 +161,10 @@ public static class Scenes
 
     static GameObject UI(string name, Transform parent, bool active = true)
     {
-        var ui = new GameObject(name, typeof(RectTransform));
-        ui.transform.parent = parent;
-        ui.SetActive(active);
-        return ui;
+        var element = new GameObject(name, typeof(RectTransform));
+        element.transform.parent = parent;
+        element.SetActive(active);
+        return element;
     }
 
     static Text Label(string name, Transform parent, string text = "", bool active = true)

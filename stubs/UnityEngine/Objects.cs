@@ -15,7 +15,7 @@ namespace UnityEngine
 
         /// <summary>The components of type T on active objects, in the order made.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Player.components.OfType<T>().Where(c => (c as Component).gameObject.activeInHierarchy).ToArray();
+            Player.components.Where(c => c.gameObject.activeInHierarchy).OfType<T>().ToArray();
     }
 
     public class GameObject : Object

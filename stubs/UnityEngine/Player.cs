@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -22,10 +23,9 @@ namespace UnityEngine
         static double clock;
 
         /// <summary>Takes the build order and loads build index 0.</summary>
-        public static void Start(params (string name, Action build)[] scenes)
+        public static void Start((string name, Action build)[] scenes)
         {
             buildOrder = scenes;
-            pendingScene = -1;
             Load(0);
         }
 
@@ -159,7 +159,7 @@ namespace UnityEngine
             routines.Add((owner, routine, clock + (routine.Current is WaitForSeconds w ? w.seconds : 0)));
         }
 
-        static MonoBehaviour[] Live() => components.FindAll(c => c is MonoBehaviour b && b.on).ConvertAll(c => (MonoBehaviour)c).ToArray();
+        static MonoBehaviour[] Live() => components.OfType<MonoBehaviour>().Where(b => b.on).ToArray();
 
         static void Send(MonoBehaviour b, string name)
         {
