@@ -5,9 +5,9 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Impulse, VelocityChange }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody : Component
     {
@@ -35,10 +35,11 @@ namespace UnityEngine
         public Vector2 velocity;
         bool moving;
 
+        /// <summary>An impulse: force ÷ mass is added to the velocity.</summary>
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
             moving = true;
-            velocity += (mode == ForceMode2D.Impulse ? force : force * 0.02f) / mass;
+            velocity += force / mass;
         }
 
         internal override void Step(float dt)
