@@ -117,7 +117,7 @@ namespace UnityEngine
             if (building)
                 return;
             foreach (var c in components.ToArray())
-                if (c is MonoBehaviour b && !b.destroyed)
+                if (c is MonoBehaviour b)
                 {
                     if (b.gameObject.activeInHierarchy)
                         Wake(b);
