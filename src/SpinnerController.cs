@@ -184,11 +184,11 @@ public class SpinnerController : MonoBehaviour {
         }
         if (_currentPos.y >= 0.6f)
         {
-            tog = Input.GetAxis("Mouse X");
+            tog += Input.GetAxis("Mouse X");
         }
         else
         {
-            tog = -Input.GetAxis("Mouse X");
+            tog -= Input.GetAxis("Mouse X");
         }
         // Limits the push to ±3 per physics step.
         tog = Mathf.Clamp(tog, -3f, 3f);

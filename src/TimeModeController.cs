@@ -216,15 +216,13 @@ public class TimeModeController : MonoBehaviour
              tog = Input.GetAxis("Mouse Y");
          }
  
-        // This block always overwrites the Mouse Y result computed above, so the final torque
-        // depends only on horizontal drag and whether the touch is above y = 0.6.
         if (_currentPos.y >= .6f)
         {
-            tog = Input.GetAxis("Mouse X");
+            tog += Input.GetAxis("Mouse X");
         }
         else
         {
-            tog = -Input.GetAxis("Mouse X");
+            tog -= Input.GetAxis("Mouse X");
         }
 
         tog = Mathf.Clamp(tog,-3,3);

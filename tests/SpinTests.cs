@@ -43,6 +43,16 @@ public class SpinTests : Game
         Assert.Contains("spinNum", Do("wait 0.2"));
     }
 
+    [Theory]
+    [InlineData("Classic", "swipe 600 340 600 940")]
+    [InlineData("Time", "swipe 100 940 100 340")]
+    public void UpOnTheRightAndDownOnTheLeftSpinLikeASwipeBelowTheCentre(string mode, string swipe)
+    {
+        Mode(mode);
+        Do(swipe, "wait 0.1");
+        Assert.True((mode == "Time" ? TimeModeController.Instance.speed : SpinnerController.Instance.speed) > 100);
+    }
+
     [Fact]
     public void TimedCountsDownFromTheFirstTouchAndEndEndsTheRoundAtOnce()
     {
