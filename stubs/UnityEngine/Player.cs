@@ -22,10 +22,11 @@ namespace UnityEngine
         static int fixedTicks;
         static double clock;
 
-        /// <summary>Takes the build order and loads build index 0.</summary>
+        /// <summary>Takes the build order and loads build index 0, with the physics steps in phase as at a fresh start.</summary>
         public static void Start((string name, Action build)[] scenes)
         {
             buildOrder = scenes;
+            fixedTicks = 0;
             Load(0);
         }
 
