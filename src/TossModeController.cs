@@ -18,10 +18,6 @@ public class TossModeController : MonoBehaviour
     //获取点击位置
     public Vector2 clickPos;
     public Vector2 transPos;
-    #region 
-
-    private Rigidbody _rb;
-    #endregion
 
     void Awake()
     {
