@@ -237,13 +237,13 @@ public class TimeModeController : MonoBehaviour
         if (tog < 0)
         {
             tog = Mathf.Abs(tog);
-            tog -= Time.deltaTime * (float)x;
+            tog -= Time.deltaTime * x;
             tog = tog < 0 ? 0 : tog;
             tog = -tog;
         }
         else
         {
-            tog -= Time.deltaTime * (float)x;
+            tog -= Time.deltaTime * x;
             tog = tog < 0 ? 0 : tog;
         }
     }
