@@ -77,7 +77,7 @@ public class ItemManager : MonoBehaviour {
         }
         else
         {
-            StoreManager.Instance.showGetGolgImg();
+            StoreManager.Instance.showGetGoldImg();
         }
     }
 }

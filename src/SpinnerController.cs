@@ -223,12 +223,12 @@ public class SpinnerController : MonoBehaviour {
     }
     void _getMoney(string message)
     {
-        int _reword = 0;
+        int reward = 0;
         // A non-numeric message adds nothing, but the labels below still refresh.
-        if (int.TryParse(message,out _reword))
+        if (int.TryParse(message,out reward))
         {
             int num = PlayerPrefs.GetInt("GoldNum", 0);
-            num += _reword;
+            num += reward;
             PlayerPrefs.SetInt("GoldNum", num);
             // A zero-length tween shrinks the image at once, then hides the coin panel.
             StoreManager.Instance.getGoldImg.Find("GetGoldImg").DOScale(0, 0).OnComplete(()=> { StoreManager.Instance.getGoldImg.gameObject.SetActive(false);});

@@ -90,7 +90,7 @@ public class StoreManager : MonoBehaviour
         sureImg.Find("SureImg").DOScale(1f, 0.3f).SetEase(Ease.OutBack);
     }
 
-    public void showGetGolgImg()
+    public void showGetGoldImg()
     {
         getGoldImg.gameObject.SetActive(true);
         getGoldImg.Find("GetGoldImg").DOScale(1f, 0.3f).SetEase(Ease.OutBack);

@@ -11,7 +11,7 @@ public class TossModeController : MonoBehaviour
     public Rigidbody2D Rig;
     public bool act;
     public int count;//抛掷计数
-    private bool _isExcuteOnce;//只需执行一次
+    private bool _isExecuteOnce;//只需执行一次
     private bool _isCountStart;
     private Advertisement _AD;//广告
     private float _sensitivity;//点击敏感度
@@ -32,7 +32,7 @@ public class TossModeController : MonoBehaviour
         // change reaches all of them.
         transform.GetComponent<CircleCollider2D>().sharedMaterial.bounciness = 0.5f;
         GameState.state = GameState.State.Play;
-        _isExcuteOnce = true;
+        _isExecuteOnce = true;
         Advertisement.Instance.HideAdmobBar();
         _isCountStart = false;
         _sensitivity = 0.3f;
@@ -83,13 +83,13 @@ public class TossModeController : MonoBehaviour
         //结束效果
         if (GameState.state == GameState.State.Over)
         {
-            if (_isExcuteOnce)
+            if (_isExecuteOnce)
             {
                 transform.gameObject.SetActive(false);
                 AudioManager.Instance.audioStop();
                 AudioManager.Instance.OverSoundPlay();
                 UIManager.Instance.showOverPanel();
-                _isExcuteOnce = false;
+                _isExecuteOnce = false;
             }
         }
     }
