@@ -49,12 +49,12 @@ public class AudioManager : MonoBehaviour {
         this.audioSource.loop = true;
     }
     //修改音调
-    public void pitchController(float vol)
+    public void pitchController(float speed)
     {
-        vol =Mathf.Abs(vol);
+        speed =Mathf.Abs(speed);
         // Pitch follows spin speed in either direction: speed 300 gives normal pitch, and -150
         // gives half pitch.
-        this.audioSource.pitch = vol / 300;
+        this.audioSource.pitch = speed / 300;
     }
     public void audioStop()
     {

@@ -65,13 +65,13 @@ public class FingerMove : MonoBehaviour {
         }
 	}
 
-    public void swipe(bool Z,int speed)
+    public void swipe(bool toRight,int speed)
     {
         // The position is read back every frame, so the animation state lives in the RectTransform
         // itself.
         xPos = this.GetComponent<RectTransform>().anchoredPosition.x;
         yPos = this.GetComponent<RectTransform>().anchoredPosition.y;
-        if (Z)
+        if (toRight)
         {
             // isMoveFinish records the last direction, so switching direction resets the start
             // point only once.

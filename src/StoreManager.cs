@@ -62,22 +62,22 @@ public class StoreManager : MonoBehaviour
     //显示玩家已购物品
     public void showChoose()
     {
-        int whichBall = PlayerPrefs.GetInt("Choose", 0);
+        int whichSkin = PlayerPrefs.GetInt("Choose", 0);
         for (int i = 0; i <= 17; ++i)
         {
-            var score = PlayerPrefs.GetInt("Item" + i);
-            if (score > 0)
+            var itemShow = PlayerPrefs.GetInt("Item" + i);
+            if (itemShow > 0)
                 _get[i].SetActive(true);
             _select[i].SetActive(false);
-            // whichBall comes from saved prefs and indexes 0..17; a stored value outside that
-            // range makes _select[whichBall] throw.
-            GameManager.Instance.showWhichSpinner(whichBall);
+            // whichSkin comes from saved prefs and indexes 0..17; a stored value outside that
+            // range makes _select[whichSkin] throw.
+            GameManager.Instance.showWhichSpinner(whichSkin);
         }
 
         // Runs after the loop so the equipped skin shows its selected mark and hides its Get badge
         // even though the loop just set Get for every owned item.
-        _select[whichBall].SetActive(true);
-        _get[whichBall].SetActive(false);
+        _select[whichSkin].SetActive(true);
+        _get[whichSkin].SetActive(false);
     }
 
     public void showSureImg(int whichSkin,int price)
